@@ -59,9 +59,9 @@ public static class Scene
         UI.UpgradesMenu = Obj("UpgradesMenu", Canvas);
         Level.PowerUP = new LevelManager.PowerUPVars[]
         {
-            PowerUP("Magnet", "Pulls the stars to you.", true, false, 5, 1, 5, 100),
-            PowerUP("Shield", "Survives one obstacle.", true, true, 0, 0, 3, 200),
-            PowerUP("Boost", "Starts the run with a boost.", false, false, 5, 0, 1, 150)
+            PowerUP("Magnet", "A magnet for the stars.", true, false, 5, 1, 5, 100),
+            PowerUP("Shield", "A bubble shield.", true, true, 0, 0, 3, 200),
+            PowerUP("Boost", "A speed boost.", false, false, 5, 0, 1, 150)
         };
         int i;
         for (i = 0; i < Level.PowerUP.Length; i++)

@@ -88,10 +88,10 @@ public class MenuTests
     {
         Game.Start("Coins", 1000, "MagnetLevel", 3);
         string Screen = Game.Run("OpenUpgradesMenu", "UpgradeMagnet");
-        Assert.Contains("\"Magnet(upgrade: 4/5): Pulls the stars to you. (6 seconds)\" [UpgradeMagnet \"400\"]", Screen);
+        Assert.Contains("\"Magnet(upgrade: 4/5): A magnet for the stars. (6 seconds)\" [UpgradeMagnet \"400\"]", Screen);
         Assert.Contains("CoinsInfo: \"700\"", Screen);
         Screen = Game.Run("UpgradeMagnet");
-        Assert.Contains("\"Magnet(upgrade: 5/5): Pulls the stars to you. (7 seconds)\" [UpgradeMagnet \"Full!\"]", Screen);
+        Assert.Contains("\"Magnet(upgrade: 5/5): A magnet for the stars. (7 seconds)\" [UpgradeMagnet \"Full!\"]", Screen);
         Assert.Contains("CoinsInfo: \"300\"", Screen);
         Assert.DoesNotContain("sound", Game.Run("UpgradeMagnet"));
         Assert.Equal(300, PlayerPrefs.GetInt("Coins"));
@@ -102,7 +102,7 @@ public class MenuTests
     {
         Game.Start("Coins", 200);
         string Screen = Game.Run("OpenUpgradesMenu", "UpgradeBoost");
-        Assert.Contains("\"Boost(single use: 1): Starts the run with a boost. (5 seconds)\" [UpgradeBoost \"150\"]", Screen);
+        Assert.Contains("\"Boost(single use: 1): A speed boost. (5 seconds)\" [UpgradeBoost \"150\"]", Screen);
         Assert.Contains("CoinsInfo: \"50\"", Screen);
         Assert.Contains("addFishes", Game.Run("UpgradeBoost"));
         Assert.Contains("addFishes", Game.Run("Back2", "UpgradeMagnet"));

@@ -41,6 +41,7 @@ public class LevelManager:MonoBehaviour
     [HideInInspector] public int[] UnSpawnablePowerUP;     // The IDs of the consumable Power-UPs
     [HideInInspector] public int PowerUPsUsed;             // The Power-UPs used in this game
     [HideInInspector] public GameObject[] Pool;            // The copies of the waves
+    [HideInInspector] public UIManager UI;
 
     // Finds the consumable Power-UPs
     void Awake()
@@ -61,6 +62,84 @@ public class LevelManager:MonoBehaviour
                 Count++;
             }
         }
+    }
+
+    // Finds the UIManager
+    void Start()
+    {
+        UI = FindObjectOfType(typeof(UIManager)) as UIManager;
+    }
+
+    // While the character runs: places waves ahead, takes back those left behind, and times the Power-UPs
+    void Update()
+    {
+        if (!UI.Controller.IsRunning || UI.Controller.IsPaused)
+        {
+            return;
+        }
+        int i;
+        float Left = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
+        float Right = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
+        while (LastX < Right)
+        {
+            GameObject Next = FreeWave();
+            if (Next == null)
+            {
+                break;
+            }
+            Next.transform.position = new Vector3(LastX, Next.transform.position.y, Next.transform.position.z);
+            Next.SetActive(true);
+            foreach (Transform Child in Next.transform)
+            {
+                Child.gameObject.SetActive(true);
+            }
+            LastX += WaveSpace;
+        }
+        for (i = 0; i < Pool.Length; i++)
+        {
+            if (Pool[i].activeSelf && Pool[i].transform.position.x + WaveSpace < Left)
+            {
+                Pool[i].SetActive(false);
+            }
+        }
+        for (i = 0; i < PowerUP.Length; i++)
+        {
+            if (PowerUP[i].Effect.activeSelf && !PowerUP[i].LastAllGame)
+            {
+                PowerUP[i].Timer -= Time.deltaTime;
+                if (PowerUP[i].Timer <= 0) { PowerUP[i].Effect.SetActive(false); }
+            }
+        }
+        for (i = 0; i < UnSpawnablePowerUP.Length; i++)
+        {
+            PowerUP[UnSpawnablePowerUP[i]].ButtonTimer -= Time.deltaTime;
+            if (PowerUP[UnSpawnablePowerUP[i]].ButtonTimer <= 0) { UI.ConsPowerUPsUI[i].ConsPowerUPButton.gameObject.SetActive(false); }
+        }
+    }
+
+    // Returns a random wave of the pool that is not in use, or null
+    private GameObject FreeWave()
+    {
+        int i, Count;
+        Count = 0;
+        for (i = 0; i < Pool.Length; i++)
+        {
+            if (!Pool[i].activeSelf) { Count++; }
+        }
+        if (Count == 0)
+        {
+            return null;
+        }
+        Count = Random.Range(0, Count);
+        for (i = 0; i < Pool.Length; i++)
+        {
+            if (!Pool[i].activeSelf)
+            {
+                if (Count == 0) { return Pool[i]; }
+                Count--;
+            }
+        }
+        return null;
     }
 
     // Replaces the pool with inactive copies of the current waves

@@ -1431,7 +1431,7 @@ public class UIManager:MonoBehaviour
     }
 
     // Hides and destroys the banner
-    public void onDestroy()
+    public void OnDestroy()
     {
         if(bannerView!=null)
         {
