@@ -22,14 +22,14 @@ public class MenuTests
         Game.Start();
         Assert.Contains("<SoundOFF>", Game.Run("ToggleSoundEffects"));
         string Screen = Game.Run("ToggleMusic", "OpenGoalsMenu");
-        Assert.Contains("AudioSource: stops", Screen);
+        Assert.False(Game.UI.AudioScript.GetComponent<AudioSource>().isPlaying);
         Assert.Contains("<MusicOFF>", Screen);
         Assert.DoesNotContain("sound ClickSound", Screen);
         Screen = Game.Restart();
-        Assert.Contains("AudioSource: stops", Screen);
+        Assert.False(Game.UI.AudioScript.GetComponent<AudioSource>().isPlaying);
         Assert.Contains("[ToggleSoundEffects <SoundOFF>]", Screen);
         Screen = Game.Run("ToggleSoundEffects", "ToggleMusic", "OpenGoalsMenu");
-        Assert.Contains("AudioSource: plays Music", Screen);
+        Assert.True(Game.UI.AudioScript.GetComponent<AudioSource>().isPlaying);
         Assert.Contains("sound ClickSound", Screen);
     }
 

@@ -130,10 +130,12 @@ public class RunTests
         Assert.Contains("AudioSource: sound DeathSound", Screen);
         Assert.Contains("LoosingMenu: \"100\" [Revive] [SkipRevive]", Screen);
         Assert.False(Game.UI.Player.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Game.UI.Controller.animator.GetBool("Dead"));
         Screen = Game.Run("Revive");
         Assert.DoesNotContain("LoosingMenu", Screen);
         Assert.DoesNotContain("(Clone)", Screen);
         Assert.True(Game.UI.Player.GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Game.UI.Controller.animator.GetBool("Dead"));
         Assert.Equal(150, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(2, Game.UI.Controller.TimesToRevive);
         Assert.Contains("AudioSource: sound ReviveSound", Game.Run("wait 1.2"));
