@@ -150,7 +150,7 @@ public class RunTests
     [Fact]
     public void AdButtonShowsTheAdThenThanksRevives()
     {
-        Game.Start("Coins", 100);
+        Game.Start();
         Game.Run("Play", "wait 7");
         Random.InitState(1);
         Assert.Contains("LoosingMenu: \"100\" [ShowRewardedAd] [SkipRevive]", Game.Run("hit Obstacle"));

@@ -1271,7 +1271,7 @@ public class UIManager:MonoBehaviour
         if (Controller.IsLoosing)
         {
             int RevivingPrice = Controller.TimesToRevive * RevivePrice;
-            if (PlayerPrefs.GetInt("Coins", 0) >= RevivingPrice)
+            if (PlayerPrefs.GetInt("adsRandomCheck", 0) == 1 || PlayerPrefs.GetInt("Coins", 0) >= RevivingPrice)
             {
                 if (Controller.GameControl == PlayerMovement.GameControls.RunAndJump)
                 {
