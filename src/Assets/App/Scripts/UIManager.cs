@@ -12,7 +12,7 @@ public class UIManager:MonoBehaviour
     private InterstitialAd interstitial;
     public BannerView bannerView;
     private string bannerId= "YOUR_BANNER_AD_UNIT_ID";
-    private string bannerFullId="YOUR_INTERSTITIAL_AD_UNIT_ID";
+    private string interstitialId="YOUR_INTERSTITIAL_AD_UNIT_ID";
     
 
     public GameObject HomeMenu;
@@ -131,7 +131,7 @@ public class UIManager:MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        interstitial = new InterstitialAd(bannerFullId);
+        interstitial = new InterstitialAd(interstitialId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
 
@@ -1422,7 +1422,7 @@ public class UIManager:MonoBehaviour
     {
         //This will restart the all games (Reinicia todo el juego).
         
-        interstitial = new InterstitialAd(bannerFullId);
+        interstitial = new InterstitialAd(interstitialId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
 
