@@ -1158,7 +1158,6 @@ public class UIManager:MonoBehaviour
         if (ChallengeMenu != null) { ChallengeMenu.gameObject.SetActive(false); }
         if (PauseButton != null) { PauseButton.gameObject.SetActive(false); }
         CoinsInfo.text = "0";
-        CoinsInfo.text = "0";
         CoinsInfo.gameObject.SetActive(false);
         ScoreInfo.gameObject.SetActive(false);
         BackButton.gameObject.SetActive(false);
